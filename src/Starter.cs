@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene 0 entry point: any key loads scene 1.
+/// </summary>
+public class Starter : MonoBehaviour {
+	public static string stuffList = "Listed String";
+	public GameObject Circle;
+
+	// Use this for initialization
+	void Start () {
+		// Keeps Circle alive through the scene switch below.
+		DontDestroyOnLoad(Circle);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Input.anyKeyDown){
+			Application.LoadLevel(1);
+		}
+	}
+}
