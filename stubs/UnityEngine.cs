@@ -170,7 +170,7 @@ namespace UnityEngine {
 
 		public static bool Button (Rect position, string text) {
 			drawn.Add("<" + text + ">");
-			return Input.buttons.Contains(text);
+			return Input.GetButtonDown(text);
 		}
 	}
 
