@@ -6,11 +6,13 @@ using UnityEngine;
 public class Starter : MonoBehaviour {
 	public static string stuffList = "Listed String";
 	public GameObject Circle;
+	static GameObject kept;
 
 	// Use this for initialization
 	void Start () {
-		// Keeps Circle alive through the scene switch below.
-		DontDestroyOnLoad(Circle);
+		// Keeps one Circle alive through the scene switch below.
+		if (kept == null) DontDestroyOnLoad(kept = Circle);
+		else Destroy(Circle);
 	}
 	
 	// Update is called once per frame

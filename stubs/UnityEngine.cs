@@ -7,8 +7,7 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		// Copies a GameObject with its components and children; fields that point into the original
-		// point into the copy.
+		// Copies a GameObject, its components and children; fields into the original point into the copy.
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			var map = new Dictionary<object, object>();
 			GameObject copy = ((GameObject)original).Copy(map);
@@ -24,6 +23,7 @@ namespace UnityEngine {
 		}
 
 		public static void DontDestroyOnLoad (Object target) { ((GameObject)target).kept = true; }
+		public static void Destroy (Object obj) { GameObject.all.Remove((GameObject)obj); }
 	}
 
 	public class GameObject : Object {
@@ -73,7 +73,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 	}
 
-	// World position and a turn about the up axis; children move and turn with it.
+	// Position and a turn about the up axis; children follow both.
 	public class Transform {
 		public GameObject gameObject;
 		public List<Transform> children = new List<Transform>();
@@ -119,7 +119,7 @@ namespace UnityEngine {
 	// A turn of yaw degrees about the up axis, clockwise seen from above.
 	public struct Quaternion {
 		public float yaw;
-		public static readonly Quaternion identity = new Quaternion(0);
+		public static readonly Quaternion identity;
 		public Quaternion (float yaw) { this.yaw = yaw; }
 
 		public static Vector3 operator * (Quaternion q, Vector3 v) {
@@ -162,7 +162,7 @@ namespace UnityEngine {
 		public static bool GetButtonDown (string buttonName) { return buttons.Contains(buttonName); }
 	}
 
-	// Notes what was drawn this frame; a button is clicked when its label was typed.
+	// Notes what is drawn; a button is clicked when its label was typed.
 	public static class GUI {
 		public static List<string> drawn = new List<string>();
 		public static void Box (Rect position, string text) { drawn.Add("[" + text + "]"); }
