@@ -15,7 +15,7 @@ public static class Host {
 		while (!Application.quitting && (line = System.Console.ReadLine()) != null) Frame(line);
 	}
 
-	// Drops all but what DontDestroyOnLoad kept, then builds the scene.
+	// Drops every object not kept by DontDestroyOnLoad, then builds the scene.
 	public static void Load (int index) {
 		GameObject.all.RemoveAll(g => !g.kept);
 		scene = index;

@@ -73,7 +73,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 	}
 
-	// Position and a turn about the up axis; children follow both.
+	// World position and a turn about the up axis; children move and turn with it.
 	public class Transform {
 		public GameObject gameObject;
 		public List<Transform> children = new List<Transform>();
@@ -162,7 +162,7 @@ namespace UnityEngine {
 		public static bool GetButtonDown (string buttonName) { return buttons.Contains(buttonName); }
 	}
 
-	// Notes what is drawn; a button is clicked when its label was typed.
+	// Notes what was drawn this frame; a button is clicked when its label was typed.
 	public static class GUI {
 		public static List<string> drawn = new List<string>();
 		public static void Box (Rect position, string text) { drawn.Add("[" + text + "]"); }
