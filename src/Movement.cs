@@ -65,7 +65,7 @@ public class Movement : MonoBehaviour {
 	}
 
 	void pickChar(){//pick and generate character
-		string[] feefList = new string[0];
+		string[] fearList = new string[0];
 		string[] hungList = new string[0];
 		string[] attList = new string[0];
 		string[] poiList = new string[0];
@@ -77,35 +77,35 @@ public class Movement : MonoBehaviour {
 		{
 		case "dog":
 			chaMod = dogChar;
-			feefList = new string[]{"snake"};
+			fearList = new string[]{"snake"};
 			hungList = new string[]{"rabbit","pizza"};
 			attList = new string[]{"person","dog","frisbee"};
 			poiList = new string[]{"chocolate"};
 			break;
 		case "ant":
 			chaMod = antChar;
-			feefList = new string[]{};
+			fearList = new string[]{};
 			hungList = new string[]{"chocolate","fruit","pizza","bread"};
 			attList = new string[]{"anthill"};
 			poiList = new string[]{};
 			break;
 		case "rabbit":
 			chaMod = rabbitChar;
-			feefList = new string[]{"snake","person","dog"};
+			fearList = new string[]{"snake","person","dog"};
 			hungList = new string[]{"vegetable"};
 			attList = new string[]{"rabbit"};
 			poiList = new string[]{};
 			break;
 		case "snake":
 			chaMod = snakeChar;
-			feefList = new string[]{"dog","person"};
+			fearList = new string[]{"dog","person"};
 			hungList = new string[]{"rabbit"};
 			attList = new string[]{};
 			poiList = new string[]{};
 			break;
 		case "person":
 			chaMod = humanChar;
-			feefList = new string[]{"snake"};
+			fearList = new string[]{"snake"};
 			hungList = new string[]{"pizza","fruit","bread","chocolate"};
 			attList = new string[]{"dog","rabbit","person"};
 			poiList = new string[]{};
@@ -115,7 +115,7 @@ public class Movement : MonoBehaviour {
 		}
 		// Tags in these lists must exist in the tag manager; FindGameObjectsWithTag throws for an
 		// undefined tag. Empty lists place nothing.
-		makePart (feefList, showFear);
+		makePart (fearList, showFear);
 		makePart (hungList, showHung);
 		makePart (attList, showAttr);
 		makePart (poiList, showPois);
